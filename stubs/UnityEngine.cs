@@ -463,6 +463,12 @@ namespace UnityEngine
                 if (!c.done && c.frame < frameCount && c.resumeAt <= clock + 1e-6) Step(c);
             Ticking?.Invoke();
             foreach (var mb in scripts) if (Running(mb)) Call(mb, "LateUpdate");
+            LoadPending();
+        }
+
+        /// <summary>Carries out a scene load that a script asked for.</summary>
+        public static void LoadPending()
+        {
             if (pendingScene >= 0) Load(pendingScene);
         }
 
@@ -487,7 +493,6 @@ namespace UnityEngine
                 EnsureStarted(mb);
                 Call(mb, "OnTriggerEnter", other);
             }
-            if (pendingScene >= 0) Load(pendingScene);
         }
 
         /// <summary>Finds an object, inactive ones too, by name or by a path of ancestor names ending in its own.</summary>
