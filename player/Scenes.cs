@@ -254,7 +254,7 @@ public static class Scenes
         Make("tankRot", x: -30).AddComponent<tankRot>();
         Make("dest").AddComponent<LoopRotate>();
         Make("spinner").AddComponent<LoopRotate>();
-        Make("arrow").AddComponent<ArrowLookAt>();
+        Make("arrow", x: 80).AddComponent<ArrowLookAt>();
 
         Button("pause", trackObject, "pausetime", y: 15);
         Button("Resume", trackObject, "resumefunc", y: 20);
