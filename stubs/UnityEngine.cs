@@ -370,8 +370,6 @@ namespace UnityEngine
         public static event Action Ticking;
         public static event Action Unloading;
 
-        public static IEnumerable<GameObject> Objects => objects;
-
         public static void Log(string line) => Output.WriteLine(line);
 
         /// <summary>Drops every object, kept ones too, and every setting, as at a fresh launch.</summary>
