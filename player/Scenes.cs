@@ -141,12 +141,14 @@ public static class Scenes
         Hitbox("TankCollider", tank, "Player");
 
         var plane = Make("Plane", active: false);
-        Hitbox("PlaneCollider", Make("PlaneBody", plane, "gari"), "Player");
-        Body(plane.transform.GetChild(0).gameObject);
+        var planeBody = Make("PlaneBody", plane, "gari");
+        Body(planeBody);
+        Hitbox("PlaneCollider", planeBody, "Player");
 
         var helicopter = Make("Helicopter", active: false);
-        Hitbox("HelicopterCollider", Make("HelicopterBody", helicopter, "gari"), "Player");
-        Body(helicopter.transform.GetChild(0).gameObject);
+        var helicopterBody = Make("HelicopterBody", helicopter, "gari");
+        Body(helicopterBody);
+        Hitbox("HelicopterCollider", helicopterBody, "Player");
 
         var truck = Make("Truck", active: false);
         var monster = Make("MonsterTruck", truck, "gari");
