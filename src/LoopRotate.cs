@@ -6,10 +6,10 @@ public class LoopRotate : MonoBehaviour {
     void Start() {
     	if (this.gameObject.name == "dest") {
         // 1080 degrees is three full turns; linear easing keeps each looped pass at steady speed.
-        iTween.RotateTo(this.gameObject,iTween.Hash("y",1080f,"loopType",iTween.LoopType.loop,"speed",8f,"easeType",iTween.EaseType.linear));
+        iTween.RotateAdd(this.gameObject,iTween.Hash("y",1080f,"loopType",iTween.LoopType.loop,"speed",8f,"easeType",iTween.EaseType.linear));
         }
         else {
-        iTween.RotateTo(this.gameObject,iTween.Hash("z",-1080f,"loopType",iTween.LoopType.loop,"speed",100f,"easeType",iTween.EaseType.linear));
+        iTween.RotateAdd(this.gameObject,iTween.Hash("z",-1080f,"loopType",iTween.LoopType.loop,"speed",100f,"easeType",iTween.EaseType.linear));
         }
     }
 

@@ -18,7 +18,7 @@ public class MainMenuEffects : MonoBehaviour {
 		iTween.MoveTo(GameObject.Find("Play"), iTween.Hash("y",-1.74f, "x",2.57f,"time",2, "islocal" ,true, "delay" ,.5f, "easetype" ,iTween.EaseType.easeOutBack ));
 		iTween.ScaleTo(GameObject.Find("logo"), iTween.Hash("x",.8f,"y",.8f,"z",.8f, "time",.9f,"delay" ,.4f,"easetype" ,iTween.EaseType.easeOutBack ));
 		// Three full turns (1080 degrees) while the logo scales to 0.8.
-		iTween.RotateTo(GameObject.Find("logo"), iTween.Hash("z",1080, "time",.9f,"delay" ,.4f,"easetype" ,iTween.EaseType.easeOutBack ));
+		iTween.RotateAdd(GameObject.Find("logo"), iTween.Hash("z",1080, "time",.9f,"delay" ,.4f,"easetype" ,iTween.EaseType.easeOutBack ));
 
 		iTween.MoveTo(GameObject.Find("RateUs"), iTween.Hash("y",-1.74f, "x",-2.57f,"time",2, "islocal" ,true, "delay" ,.75f, "easetype" ,iTween.EaseType.easeOutBack ));
 	}

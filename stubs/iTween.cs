@@ -1,5 +1,5 @@
-// Stand-in for the iTween tweening plug-in: MoveTo, ScaleTo, RotateTo and FadeTo with the hash
-// keys the game's scripts pass, run each frame on scaled time by the engine stand-in.
+// Stand-in for the iTween tweening plug-in: MoveTo, ScaleTo, RotateTo, RotateAdd and FadeTo with the
+// hash keys the game's scripts pass, run each frame on scaled time by the engine stand-in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,17 +21,19 @@ public class iTween
 
     readonly GameObject target;
     readonly string kind;
+    readonly bool adding;
     readonly Hashtable args;
     readonly bool[] axes = new bool[3];
     float[] from, to = new float[3];
     float delay, duration, elapsed;
     bool running, backwards;
 
-    iTween(GameObject target, string kind, Hashtable args)
+    iTween(GameObject target, string kind, Hashtable args, bool adding)
     {
         if (target == null) throw new NullReferenceException("iTween has no object to tween");
         this.target = target;
         this.kind = kind;
+        this.adding = adding;
         this.args = args;
         string[] names = { "x", "y", "z" };
         for (int i = 0; i < 3; i++)
@@ -49,16 +51,20 @@ public class iTween
 
     public static void MoveTo(GameObject target, Hashtable args) => Add(target, "move", args);
     public static void ScaleTo(GameObject target, Hashtable args) => Add(target, "scale", args);
+    /// <summary>Turns each given axis the shortest way to its angle, so 1080 is no turn at all.</summary>
     public static void RotateTo(GameObject target, Hashtable args) => Add(target, "rotate", args);
+
+    /// <summary>Turns each given axis by its degrees, whole turns included.</summary>
+    public static void RotateAdd(GameObject target, Hashtable args) => Add(target, "rotate", args, true);
 
     /// <summary>Fades the alpha of the object's renderer materials.</summary>
     public static void FadeTo(GameObject target, float alpha, float time) =>
         Add(target, "fade", Hash("x", alpha, "time", time));
 
     /// <summary>A new tween replaces one of the same kind on the same object.</summary>
-    static void Add(GameObject target, string kind, Hashtable args)
+    static void Add(GameObject target, string kind, Hashtable args, bool adding = false)
     {
-        var tween = new iTween(target, kind, args);
+        var tween = new iTween(target, kind, args, adding);
         tweens.RemoveAll(t => t.target == target && t.kind == kind);
         tweens.Add(tween);
         if (tween.delay <= 0) tween.Begin();
@@ -102,7 +108,10 @@ public class iTween
         running = true;
         var v = Value;
         from = new[] { v.x, v.y, v.z };
-        for (int i = 0; i < 3; i++) if (!axes[i]) to[i] = from[i];
+        for (int i = 0; i < 3; i++)
+            if (!axes[i]) to[i] = from[i];
+            else if (adding) to[i] += from[i];
+            else if (kind == "rotate") to[i] = from[i] + ((to[i] - from[i]) % 360 + 540) % 360 - 180;
         float distance = (float)Math.Sqrt(Enumerable.Range(0, 3).Sum(i => (to[i] - from[i]) * (to[i] - from[i])));
         duration = args.ContainsKey("time") ? Number("time", 1) : args.ContainsKey("speed") ? distance / Number("speed", 1) : 1;
         Apply(duration <= 0 ? 1 : 0);
