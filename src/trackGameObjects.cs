@@ -776,9 +776,11 @@ public class trackGameObjects : MonoBehaviour {
 
 	IEnumerator waitforPause(){
 
-		// Time stops only after 0.5 s, so the 0.1 s Resume slide finishes first.
+		// Time stops only after 0.5 s, so the 0.1 s Resume slide finishes first, and only if the game
+		// was not resumed meanwhile.
 		yield return new WaitForSeconds (0.5f);
-		Time.timeScale = 0;
+		if (pause)
+			Time.timeScale = 0;
 	}
 	void resumefunc() {
 		if (pause) {

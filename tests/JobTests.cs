@@ -151,6 +151,8 @@ public class JobTests : PlayerTest
         Assert.True(Find("rccCanvas").activeSelf);
         Assert.Equal(0.24f, Find("pause").transform.localPosition.y, 2);
         Assert.True(Find("enemyAI").transform.position.z > z);
+        Run("press pause", "wait 0.2", "press Resume", "wait 1");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
