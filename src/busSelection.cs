@@ -33,8 +33,11 @@ public class busSelection : MonoBehaviour {
            
         }
         if (PlayerPrefs.GetInt("busSelection")>=1 && PlayerPrefs.GetInt("busSelection")<=3) {
-            // busConditions holds the last choice as a 1-based index (see level()). At either end
-            // of the row the arrow pointing past it is disabled.
+            // busConditions holds the last choice as a 1-based index (see level()). The picker opens
+            // on it, and at either end of the row the arrow pointing past it is disabled.
+            rightCounter = PlayerPrefs.GetInt("busConditions") - 1;
+            Transform cam = GameObject.Find("busCam").transform;
+            cam.localPosition = new Vector3(cam.localPosition.x, cam.localPosition.y, zPos[rightCounter]);
             if (PlayerPrefs.GetInt("busConditions") == 3)
             {
 

@@ -40,6 +40,10 @@ public class JobTests : PlayerTest
         Run("press leftBtn", "wait 1.1");
         Assert.Contains("scene 2", Run("press okBtn"));
         Assert.Equal(1, PlayerPrefs.GetInt("busConditions"));
+        PlayerPrefs.SetInt("busSelection", 3);
+        PlayerPrefs.SetInt("busConditions", 3);
+        Run("load 3", "wait 0.1", "press leftBtn", "wait 1.1");
+        Assert.Equal(-159, Find("busCam").transform.localPosition.z, 2);
     }
 
     [Fact]
