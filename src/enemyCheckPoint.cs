@@ -4,7 +4,7 @@ public class enemyCheckPoint : MonoBehaviour
 {
     bool once = false;
     trackGameObjects mainScript;
-    GameObject temp, temp2;
+    GameObject temp, activeEnemy;
     void Start()
     {
         mainScript = FindObjectOfType<trackGameObjects>();
@@ -31,14 +31,14 @@ public class enemyCheckPoint : MonoBehaviour
                 print("full" + GameManager.Instance.enemy_CheckPoint_Counter);
             }
             once = true;
-            // Must run before the rig check below, since it sets temp2 to the vehicle just
+            // Must run before the rig check below, since it sets activeEnemy to the vehicle just
             // activated.
             activeRelativeEnemy();
             if (gameObject.name == "TankRig" || gameObject.name == "QuadBikeRig" || gameObject.name == "BikeRig")
             {
-                if (temp2 != null)
+                if (activeEnemy != null)
                 {
-                    temp2.GetComponent<Rigidbody>().isKinematic = false;
+                    activeEnemy.GetComponent<Rigidbody>().isKinematic = false;
                     // Physics runs for one second, then kinTrue freezes the body and resets its
                     // pose.
                     Invoke("kinTrue", 1f);
@@ -49,25 +49,25 @@ public class enemyCheckPoint : MonoBehaviour
             other.transform.root.gameObject.transform.eulerAngles = new Vector3(0, other.transform.root.gameObject.transform.eulerAngles.y, 0);
             if (gameObject.name == "BikeTire")
             {
-                foreach (GameObject temp in mainScript.enemyOriginalBikeTyres)
+                foreach (GameObject originalTyre in mainScript.enemyOriginalBikeTyres)
                 {
-                    temp.SetActive(false);
+                    originalTyre.SetActive(false);
                 }
-                foreach (GameObject temp1 in mainScript.enemyFloatingBikeTyres)
+                foreach (GameObject floatingTyre in mainScript.enemyFloatingBikeTyres)
                 {
 
-                    temp1.SetActive(true);
+                    floatingTyre.SetActive(true);
                 }
             }
             if (gameObject.name == "Tire")
             {
-                foreach (GameObject temp in mainScript.enemyOriginalBikeTyres)
+                foreach (GameObject originalTyre in mainScript.enemyOriginalBikeTyres)
                 {
-                    temp.SetActive(true);
+                    originalTyre.SetActive(true);
                 }
-                foreach (GameObject temp1 in mainScript.enemyFloatingBikeTyres)
+                foreach (GameObject floatingTyre in mainScript.enemyFloatingBikeTyres)
                 {
-                    temp1.SetActive(false);
+                    floatingTyre.SetActive(false);
                 }
             }
         }
@@ -75,18 +75,18 @@ public class enemyCheckPoint : MonoBehaviour
 
     void kinTrue()
     {
-        temp2.GetComponent<Rigidbody>().isKinematic = true;
-        if(temp2.name == "QuadBikeAI")
+        activeEnemy.GetComponent<Rigidbody>().isKinematic = true;
+        if(activeEnemy.name == "QuadBikeAI")
         {
             // The quad bike sits 0.43 units above its parent; other vehicles snap to the parent
             // origin.
-            temp2.transform.localPosition = new Vector3(0, 0.43f, 0);
+            activeEnemy.transform.localPosition = new Vector3(0, 0.43f, 0);
         }
         else
         {
-            temp2.transform.localPosition = Vector3.zero;
+            activeEnemy.transform.localPosition = Vector3.zero;
         }
-        temp2.transform.localEulerAngles = new Vector3(0, temp2.transform.localEulerAngles.y, 0);
+        activeEnemy.transform.localEulerAngles = new Vector3(0, activeEnemy.transform.localEulerAngles.y, 0);
     }
     void setPos()
     {
@@ -99,32 +99,32 @@ public class enemyCheckPoint : MonoBehaviour
             mainScript.enemyAI.transform.GetChild(i).gameObject.SetActive(false);
         }
         // Tags map to fixed child indices of enemyAI; an unlisted tag leaves all vehicles hidden
-        // and temp2 unchanged.
+        // and activeEnemy unchanged.
         switch (gameObject.tag)
         {
             case "Bike":
                 mainScript.enemyAI.transform.GetChild(1).gameObject.SetActive(true);
-                temp2 = mainScript.enemyAI.transform.GetChild(1).gameObject;
+                activeEnemy = mainScript.enemyAI.transform.GetChild(1).gameObject;
                 break;
             case "Helicopter":
                 mainScript.enemyAI.transform.GetChild(3).gameObject.SetActive(true);
-                temp2 = mainScript.enemyAI.transform.GetChild(3).gameObject;
+                activeEnemy = mainScript.enemyAI.transform.GetChild(3).gameObject;
                 break;
             case "Tank":
                 mainScript.enemyAI.transform.GetChild(5).gameObject.SetActive(true);
-                temp2 = mainScript.enemyAI.transform.GetChild(5).gameObject;
+                activeEnemy = mainScript.enemyAI.transform.GetChild(5).gameObject;
                 break;
             case "Plane":
                 mainScript.enemyAI.transform.GetChild(4).gameObject.SetActive(true);
-                temp2 = mainScript.enemyAI.transform.GetChild(4).gameObject;
+                activeEnemy = mainScript.enemyAI.transform.GetChild(4).gameObject;
                 break;
             case "Truck":
                 mainScript.enemyAI.transform.GetChild(2).gameObject.SetActive(true);
-                temp2 = mainScript.enemyAI.transform.GetChild(2).gameObject;
+                activeEnemy = mainScript.enemyAI.transform.GetChild(2).gameObject;
                 break;
             case "QuadBike":
                 mainScript.enemyAI.transform.GetChild(0).gameObject.SetActive(true);
-                temp2 = mainScript.enemyAI.transform.GetChild(0).gameObject;
+                activeEnemy = mainScript.enemyAI.transform.GetChild(0).gameObject;
                 break;
 
         }
